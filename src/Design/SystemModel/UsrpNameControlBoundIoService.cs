@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using NationalInstruments.Core;
+using NationalInstruments.DataTypes;
+using NationalInstruments.Fpga.SystemModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SourceModel.Persistence;
+using NationalInstruments.Usrp.SystemModel;
+
+namespace NationalInstruments.Usrp.SystemDesigner.SystemModel
+{
+   internal class UsrpNameControlBoundIoService : FpgaContentNameControlBoundPortIoService
+   {
+      public override string GetResourceName(string udrClass, IEnumerable<NIType> interfaces, ShapeInfo shape, NIType elementType)
+      {
+         if (Content is null)
+         {
+            return null;
+         }
+
+         return GetResourceNameImpl(udrClass);
+      }
+
+      public override QualifiedName GetResourceDependencyTarget(string resourceName)
+      {
+         if (Content is null
+            || !string.Equals(this.CurrentResourceName, resourceName, System.StringComparison.OrdinalIgnoreCase))
+         {
+            return QualifiedName.Empty;
+         }
+
+         var clipSocket = Content.Parent?.Parent;
+         var clipSlot = clipSocket?.Parent;
+         var target = clipSlot?.Parent;
+
+         // Bundle this resource with the CLIP
+         if (target != null
+            && clipSocket.IsKind<UsrpClipKind>()
+            && target.IsKind<FpgaTargetKind>())
+         {
+            return new QualifiedName(new List<string> { target.AliasName, clipSocket.AliasName, Content.AliasName });
+         }
+
+         return base.GetResourceDependencyTarget(resourceName);
+      }
+   }
+}

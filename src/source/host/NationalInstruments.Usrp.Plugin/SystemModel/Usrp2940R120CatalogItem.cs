@@ -1,0 +1,37 @@
+using NationalInstruments.Fpga.SystemModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+using System.Xml.Linq;
+
+namespace NationalInstruments.Usrp.SystemModel
+{
+    /// <summary>
+    /// Catalog item for the Usrp 2940R 120Mhz. PXIe-7964R.
+    /// </summary>
+    [ExportItemToCatalog(typeof(Usrp2940R120CatalogItem))]
+    [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
+    [WithHardwareIdentifierMetadata(1, 4243, 30811)]
+    [WithContextHelpMetadata("USRP-2940R120", "Model")]
+    public class Usrp2940R120CatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
+    {
+        internal const string LocalName = "USRP-2940R120";
+        /// <summary>
+        /// USRP-2940R 120 MHz 200 MS/s base product id. Also used in Target2Targetable discovery ContentTemplate mapping
+        /// in UsrpDiscoveryCreationService.cs.
+        /// </summary>
+        public const int ProductId = 30811;
+
+        /// <summary>
+        /// Legacy USRP-2940R 120 MHz 200 MS/s base product id for back compat with preview hardware. Do Not use. 
+        /// </summary>
+        public const int LegacyProductId = 30715;
+
+        public static readonly XName Name = UsrpCatalogBuilderUtilities.GetUsrpCatalogXName(LocalName);
+        
+        public void Build(ICatalogItemBuilder builder)
+        {
+            UsrpCatalogBuilderUtilities.BuildUsrpRio200Device(LocalName, Resources.LocalizedStrings.Usrp2940Clock200ShortName, builder);
+        }
+    }
+}

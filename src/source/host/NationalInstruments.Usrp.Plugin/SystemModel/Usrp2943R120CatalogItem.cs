@@ -1,0 +1,37 @@
+using NationalInstruments.Fpga.SystemModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+using System.Xml.Linq;
+
+namespace NationalInstruments.Usrp.SystemModel
+{
+    /// <summary>
+    /// Catalog item for the Usrp 2943R 120Mhz.
+    /// </summary>
+    [ExportItemToCatalog(typeof(Usrp2943R120CatalogItem))]
+    [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
+    [WithHardwareIdentifierMetadata(1, 4243, 30813)]
+    [WithContextHelpMetadata("USRP-2943R120", "Model")]
+    public class Usrp2943R120CatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
+    {
+        internal const string LocalName = "USRP-2943R120";
+        /// <summary>
+        /// USRP-2943R 120 MHz 200 MS/s base product id. Also used in Target2Targetable discovery ContentTemplate mapping
+        /// in UsrpDiscoveryCreationService.cs.
+        /// </summary>
+        public const int ProductId = 30813;
+
+        /// <summary>
+        /// Legacy USRP-2943R 200 MHz 200 MS/s base product id for back compat with preview hardware. Do Not use. 
+        /// </summary>
+        public const int LegacyProductId = 30717;
+
+        public static readonly XName Name = UsrpCatalogBuilderUtilities.GetUsrpCatalogXName(LocalName);
+
+        public void Build(ICatalogItemBuilder builder)
+        {
+            UsrpCatalogBuilderUtilities.BuildUsrpRio200Device(LocalName, Resources.LocalizedStrings.Usrp2943Clock200ShortName, builder);
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using NationalInstruments.Fpga.SystemModel;
+using NationalInstruments.MetaDiagram.SourceModel;
+using NationalInstruments.SourceModel;
+using NationalInstruments.SystemModel;
+using System.Xml.Linq;
+
+namespace NationalInstruments.Usrp.SystemModel
+{
+    /// <summary>
+    /// Catalog item for the Usrp 2943R. PXIe-7967R.
+    /// </summary>
+    [ExportItemToCatalog(typeof(Usrp2943RCatalogItem))]
+    [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
+    [WithHardwareIdentifierMetadata(1, 4243, 30805)]
+    [WithContextHelpMetadata("USRP-2943R", "Model")]
+    public class Usrp2943RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
+    {
+        internal const string LocalName = "USRP-2943R";
+        /// <summary>
+        /// USRP-2943R 120 MHz 100 MS/s base product id. Also used in Target2Targetable discovery ContentTemplate mapping
+        /// in UsrpDiscoveryCreationService.cs.
+        /// </summary>
+        public const int ProductId = 30805;
+
+        /// <summary>
+        /// Legacy USRP-2943R 120 MHz 10 MS/s base product id for back compat with preview hardware. Do Not use. 
+        /// </summary>
+        public const int LegacyProductId = 30509;
+
+        public static readonly XName Name = UsrpCatalogBuilderUtilities.GetUsrpCatalogXName(LocalName);
+
+        public void Build(ICatalogItemBuilder builder)
+        {
+            UsrpCatalogBuilderUtilities.BuildUsrpRio120Device(LocalName, Resources.LocalizedStrings.Usrp2943ShortName, builder);
+        }
+    }
+}
