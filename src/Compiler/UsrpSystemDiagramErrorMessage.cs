@@ -18,7 +18,7 @@ namespace NationalInstruments.Compiler
         /// <summary>
         /// This is a deprecated target user message
         /// </summary>
-        public readonly static MessageDescriptor Deprecated120ATarget = CreateMessageDescriptor("Deprecated120ATarget");
+        public readonly static MessageDescriptor Deprecated120ATarget = CreateMessageDescriptor("Error000Deprecated120ATarget");
 
         private static MessageDescriptor CreateMessageDescriptor(string messageKey)
         {

@@ -1,4 +1,3 @@
-extern alias Pre_Microsoft_Xml_Linq__4571604;
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
@@ -10,7 +9,6 @@ using NationalInstruments.SourceModel;
 using NationalInstruments.SourceModel.Design;
 using NationalInstruments.SourceModel.Persistence;
 using NationalInstruments.SystemDesigner.SourceModel;
-using NationalInstruments.Usrp.SourceModel;
 using NationalInstruments.Usrp.SystemModel;
 
 namespace NationalInstruments.Restricted.Usrp.SystemDesigner.SystemModel.Rules
