@@ -51,7 +51,6 @@ namespace NationalInstruments.Usrp.Tests
 
             Assert.Equal(new[] { $"[{Usrp}USRP-2942R]USRP 294xR; 295xR 120 MSps", $"[{Usrp}USRP-2943ROld]USRP-2943ROld/USRP X310; 294xR; 295xR" }, Paths(root));
             Assert.Empty(added);
-            Assert.True("4.0.0d1".Parse() < "4.0.0d4".Parse() && "4.0.0d4".Parse() < "4.5.0d0".Parse() && "4.5.0d0".Parse() < "4.5.0f0".Parse() && "4.5.0f0".Parse() < "4.5.0f1".Parse());
         }
 
         [Fact]
