@@ -100,8 +100,6 @@ namespace NationalInstruments.SourceModel
         public IEnumerable<CatalogItem> Items => _items.Values;
 
         public CatalogItem GetItem(XName name) => _items.TryGetValue(name, out var item) ? item : throw new KeyNotFoundException("No catalog item " + name);
-
-        public bool Contains(XName name) => _items.ContainsKey(name);
     }
 
     /// <summary>The host's catalog item builder; its high-level helpers work on the same item.</summary>

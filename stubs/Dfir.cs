@@ -122,8 +122,6 @@ namespace NationalInstruments.Fpga.Dfir
 
         public List<string> Constraints { get; } = new List<string>();
 
-        public List<SocketedClipDefinition> ClipDefinitions { get; } = new List<SocketedClipDefinition>();
-
         public void AddClientFileDependency(string fileName, string contents) => ClientFiles.Add(new KeyValuePair<string, string>(fileName, contents));
 
         public void AddClientFileDependency(string path) => ClientFilePaths.Add(path);
@@ -134,7 +132,7 @@ namespace NationalInstruments.Fpga.Dfir
     /// <summary>The host's FPGA compiler: runs the registered DFIR builders over a target and gathers the CLIP definitions.</summary>
     public sealed class FpgaCompiler : IDfirBuilderRegistrantHelper
     {
-        private readonly List<(KindName Process, KindName Target, IProcessDfirBuilder Builder)> _builders = new List<(KindName, KindName, IProcessDfirBuilder)>();
+        private readonly List<(KindInfo Process, KindInfo Target, IProcessDfirBuilder Builder)> _builders = new List<(KindInfo, KindInfo, IProcessDfirBuilder)>();
         private readonly PluginHost _host;
 
         internal FpgaCompiler(PluginHost host)
@@ -146,7 +144,7 @@ namespace NationalInstruments.Fpga.Dfir
             }
         }
 
-        public void RegisterProcessDfirBuilder(KindName processKind, KindName targetKind, IProcessDfirBuilder builder) => _builders.Add((processKind, targetKind, builder));
+        public void RegisterProcessDfirBuilder(KindName processKind, KindName targetKind, IProcessDfirBuilder builder) => _builders.Add((KindInfo.Find(processKind), KindInfo.Find(targetKind), builder));
 
         /// <summary>Compiles the target; DRAM bank 0 is instantiated only when asked for.</summary>
         public CompilationResults Compile(IProcess target, bool instantiateDram)
@@ -154,7 +152,7 @@ namespace NationalInstruments.Fpga.Dfir
             var frame = new Frame();
             foreach (var process in target.SelfAndDescendantProcesses)
             {
-                foreach (var registration in _builders.Where(b => process.Kind.IsKind(KindInfo.Find(b.Process)) && target.Kind.IsKind(KindInfo.Find(b.Target))))
+                foreach (var registration in _builders.Where(b => process.Kind.IsKind(b.Process) && target.Kind.IsKind(b.Target)))
                 {
                     registration.Builder.Build(process, target, frame);
                 }
@@ -165,7 +163,6 @@ namespace NationalInstruments.Fpga.Dfir
             {
                 node.Edit(results);
             }
-            results.ClipDefinitions.AddRange(GetClipDefinitions(target));
             return results;
         }
 

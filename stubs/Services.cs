@@ -120,11 +120,8 @@ namespace NationalInstruments.SourceModel
 
         public ProcessFactoryService(Cardinality cardinality, IEnumerable<KindInfo> adoptableKinds)
         {
-            Cardinality = cardinality;
             _kinds = adoptableKinds.ToList();
         }
-
-        public Cardinality Cardinality { get; }
 
         public IEnumerable<KindName> GetAdoptableKinds(IProcess process) => _kinds.Select(k => k.KindName);
 

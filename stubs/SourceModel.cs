@@ -73,6 +73,14 @@ namespace NationalInstruments.SourceModel
         /// <summary>Finds the kind with the given name among the loaded kind classes.</summary>
         public static KindInfo Find(KindName name)
         {
+            lock (_kinds)
+            {
+                var known = _kinds.Values.FirstOrDefault(k => k.KindName.Equals(name));
+                if (known != null)
+                {
+                    return known;
+                }
+            }
             var type = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a == typeof(KindInfo).Assembly || a.GetReferencedAssemblies().Any(r => r.Name == typeof(KindInfo).Assembly.GetName().Name))
                 .SelectMany(a => a.GetTypes())

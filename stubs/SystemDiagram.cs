@@ -401,12 +401,9 @@ namespace NationalInstruments.SystemManagement
         public SimpleHardwareDriverService(IEnumerable<HardwareDriverPackageInfo> requiredPackages, IEnumerable<HardwareDriverPackageInfo> optionalPackages)
         {
             RequiredPackages = requiredPackages.ToList();
-            OptionalPackages = optionalPackages?.ToList() ?? new List<HardwareDriverPackageInfo>();
         }
 
         public IEnumerable<HardwareDriverPackageInfo> RequiredPackages { get; }
-
-        public IEnumerable<HardwareDriverPackageInfo> OptionalPackages { get; }
     }
 }
 
