@@ -224,7 +224,7 @@ namespace NationalInstruments.Usrp.SystemModel
         internal UsrpTargetInfo(string catalogName, string displayName, string shortName, int deviceId)
             : this(catalogName, displayName, shortName)
         {
-            _deviceIds.AddRange(new Collection<int> { 0, deviceId });
+            _deviceIds.AddRange(new Collection<int> { deviceId });
         }
 
         /// <summary>

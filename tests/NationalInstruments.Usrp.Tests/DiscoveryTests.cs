@@ -35,6 +35,15 @@ namespace NationalInstruments.Usrp.Tests
         }
 
         [Fact]
+        public void TheOnlyDeviceOfASystemWithoutModelNumberGetsContentAndProductIdZeroIsUnknown()
+        {
+            var (system, found, _) = Discover(0, ("RIO0", 30803), ("RIO1", 0));
+
+            Assert.Equal(new[] { ("RIO0", "USRP-2940R") }, system.Subprocesses.Select(p => (p.Name, p.GetCatalogItemName().LocalName)));
+            Assert.DoesNotContain(found, f => f.Resource.Name == "RIO1");
+        }
+
+        [Fact]
         public void TheOnlyDeviceOfARealTimeSystemIsItsFpgaTarget()
         {
             var (system, found, host) = Discover(31131, ("RIO0", 31131));
