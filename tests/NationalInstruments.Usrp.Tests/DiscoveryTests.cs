@@ -37,10 +37,11 @@ namespace NationalInstruments.Usrp.Tests
         [Fact]
         public void TheOnlyDeviceOfASystemWithoutModelNumberGetsContentAndProductIdZeroIsUnknown()
         {
-            var (system, found, _) = Discover(0, ("RIO0", 30803), ("RIO1", 0));
+            var (system, _, _) = Discover(0, ("RIO0", 30803));
+            var (_, found, _) = Discover(12345, ("RIO1", 0));
 
             Assert.Equal(new[] { ("RIO0", "USRP-2940R") }, system.Subprocesses.Select(p => (p.Name, p.GetCatalogItemName().LocalName)));
-            Assert.DoesNotContain(found, f => f.Resource.Name == "RIO1");
+            Assert.Empty(found);
         }
 
         [Fact]
