@@ -155,18 +155,17 @@ namespace NationalInstruments.Restricted.Usrp.SystemDiagram.Design
 
 					if (device!.IsRooted())
 					{
-						var currentSlot = _clipSlot.SelfAndDescendantProcesses.OfKind<IProcess>(_clipKind).FirstOrDefault();
-						if (currentSlot != null)
+						var currentClip = _clipSlot.SelfAndDescendantProcesses.OfKind<IProcess>(_clipKind).FirstOrDefault();
+						if (currentClip != null)
 						{
-							chosen = currentSlot.GetCatalogItemName();
+							chosen = currentClip.GetCatalogItemName();
 							choices.Add(new ChoiceCommandParameterChoice(null, null, null));
 						}
 
 						foreach (var item in _clipSlot.ProcessFactory.AdoptableCatalogItems(device))
 						{
-							var command = item;
-							var displayName = device.FindCatalog().GetItem(command).RootProcesses().First().GetValue<string>(NationalInstruments.SystemModel.Symbols.ModelName);
-							choices.Add(new ChoiceCommandParameterChoice(command, null, displayName));
+							var displayName = device.FindCatalog().GetItem(item).RootProcesses().First().GetValue<string>(NationalInstruments.SystemModel.Symbols.ModelName);
+							choices.Add(new ChoiceCommandParameterChoice(item, null, displayName));
 						}
 					}
 					choiceCommandParameter.Choices = choices;

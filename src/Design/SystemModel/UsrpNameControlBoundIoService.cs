@@ -28,16 +28,16 @@ namespace NationalInstruments.Usrp.SystemDesigner.SystemModel
             return QualifiedName.Empty;
          }
 
-         var clipSocket = Content.Parent?.Parent;
-         var clipSlot = clipSocket?.Parent;
+         var clip = Content.Parent?.Parent;
+         var clipSlot = clip?.Parent;
          var target = clipSlot?.Parent;
 
          // Bundle this resource with the CLIP
          if (target != null
-            && clipSocket.IsKind<UsrpClipKind>()
+            && clip.IsKind<UsrpClipKind>()
             && target.IsKind<FpgaTargetKind>())
          {
-            return new QualifiedName(new List<string> { target.AliasName, clipSocket.AliasName, Content.AliasName });
+            return new QualifiedName(new List<string> { target.AliasName, clip.AliasName, Content.AliasName });
          }
 
          return base.GetResourceDependencyTarget(resourceName);

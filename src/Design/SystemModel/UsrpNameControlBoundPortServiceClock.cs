@@ -18,16 +18,16 @@ namespace NationalInstruments.Usrp.SystemDesigner.SystemModel
             return QualifiedName.Empty;
          }
 
-         var actualSlot = Content.Parent;
-         var clipSocket = actualSlot?.Parent;
-         var target = clipSocket?.Parent;
+         var clip = Content.Parent;
+         var clipSlot = clip?.Parent;
+         var target = clipSlot?.Parent;
 
          // Bundle this resource with the CLIP
          if (target != null
-            && actualSlot.IsKind<UsrpClipKind>()
+            && clip.IsKind<UsrpClipKind>()
             && target.IsKind<FpgaTargetKind>())
          {
-            return new QualifiedName(new List<string> { target.AliasName, actualSlot.AliasName, Content.AliasName });
+            return new QualifiedName(new List<string> { target.AliasName, clip.AliasName, Content.AliasName });
          }
 
          return base.GetResourceDependencyTarget(resourceName);
