@@ -40,38 +40,38 @@ namespace NationalInstruments.Restricted.Usrp.SystemModel
             #region UsrpTarget UI
 			helper.RegisterService<IProcessFactoryService,FpgaExternalDeviceTargetKind>(
 				new ProcessFactoryService(
-                new TargetFactorySoftwareFilter() as IProcessFactoryFilter,
+                new TargetFactorySoftwareFilter(),
 				GetUsrpAdoptableKinds(helper)));
 			#endregion
             #region UsrpTarget UI
 			helper.RegisterService<IProcessFactoryService,MockUsrpRioRtFpgaTargetKind>(
 				new ProcessFactoryService(
-                new TargetFactorySoftwareFilter() as IProcessFactoryFilter,
+                new TargetFactorySoftwareFilter(),
 				GetUsrpAdoptableKinds(helper)));
 			#endregion
             #region UsrpTarget UI
 			helper.RegisterService<IProcessFactoryService,UsrpRioRealTimeFpgaTargetKind>(
 				new ProcessFactoryService(
-                new TargetFactorySoftwareFilter() as IProcessFactoryFilter,
+                new TargetFactorySoftwareFilter(),
 				GetUsrpAdoptableKinds(helper)));
 			#endregion
             #region UsrpTarget UI
 			helper.RegisterService<IProcessFactoryService,UsrpX400FpgaTargetKind>(
 				new ProcessFactoryService(
-                new TargetFactorySoftwareFilter() as IProcessFactoryFilter,
+                new TargetFactorySoftwareFilter(),
 				GetUsrpAdoptableKinds(helper)));
 			#endregion
             #region UsrpTarget UI
 			helper.RegisterService<IProcessFactoryService,MockUsrpRioRtControllerKind>(
 				new ProcessFactoryService(
-                new TargetFactorySoftwareFilter() as IProcessFactoryFilter,
+                new TargetFactorySoftwareFilter(),
 				GetUsrpAdoptableKinds(helper)));
 			#endregion
 
 			#region UsrpTarget UI
 			helper.RegisterService<IProcessFactoryService, UsrpRioRealTimeControllerKind>( 
 				new ProcessFactoryService( 
-				new TargetFactorySoftwareFilter() as IProcessFactoryFilter, 
+				new TargetFactorySoftwareFilter(), 
 				GetUsrpAdoptableKinds(helper)));
 			#endregion
 

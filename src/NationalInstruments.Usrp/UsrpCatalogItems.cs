@@ -224,7 +224,7 @@ namespace NationalInstruments.Usrp.SystemModel
         internal UsrpTargetInfo(string catalogName, string displayName, string shortName, int deviceId)
             : this(catalogName, displayName, shortName)
         {
-            _deviceIds.AddRange(new Collection<int> { deviceId });
+            _deviceIds.Add(deviceId);
         }
 
         /// <summary>

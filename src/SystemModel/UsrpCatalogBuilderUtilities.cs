@@ -415,8 +415,6 @@ namespace NationalInstruments.Usrp.SystemModel
             var path = LongPath.Combine(new[] { FpgaSystemDesignerConstants.FpgaTargetResourcesDirectory, "USRP", devicePath, "CLIP", catalogName, fileName });
             using (var ipxactFileStream = LongPathFile.OpenRead(path))
             {
-                var xmlReadSettings = new XmlReaderSettings();
-                xmlReadSettings.IgnoreWhitespace = true;
                 fpgaHighLevelHelper.BuildRootClip(ipxactFileStream, catalogName, aliasName, kindName);
             }
         }

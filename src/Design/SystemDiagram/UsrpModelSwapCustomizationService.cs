@@ -10,8 +10,8 @@ namespace NationalInstruments.Usrp.SystemDesigner.SystemDiagram
    {
       public override void PostModelSwap(IProcess newProcess, object memento)
       {
-         var clipSockets = ((ISystemModelContent)newProcess).SelfAndDescendantContent.OfKind<UsrpClipSocketKind>();
-         var slots = ((ISystemModelContent)newProcess).SelfAndDescendantContent.OfKind<UsrpClipSlotKind>();
+         var clipSockets = newProcess.SelfAndDescendantContent.OfKind<UsrpClipSocketKind>();
+         var slots = newProcess.SelfAndDescendantContent.OfKind<UsrpClipSlotKind>();
 
          foreach (var clipSocketAndSlot in clipSockets.Zip(slots))
          {
@@ -19,11 +19,11 @@ namespace NationalInstruments.Usrp.SystemDesigner.SystemDiagram
             var slot = clipSocketAndSlot.Value as IProcess;
 
             ISystemModelContent content;
-            if (((ISystemModelContent)clipSocket).TryGetValue(FpgaResourceSymbols.ClipReference, out content))
+            if (clipSocket.TryGetValue(FpgaResourceSymbols.ClipReference, out content))
             {
                var catalogItemName = CatalogItemUtilities.GetCatalogItemName(content);
-               var newContent = ((ISystemModelContent)newProcess).FindSystemModelFacade().Instantiate(catalogItemName, slot);
-               ((ISystemModelContent)clipSocket).SetValue(FpgaResourceSymbols.ClipReference, newContent);
+               var newContent = newProcess.FindSystemModelFacade().Instantiate(catalogItemName, slot);
+               clipSocket.SetValue(FpgaResourceSymbols.ClipReference, newContent);
 
                UsrpClipDefinitionService.SetDefaultClockMapping(newContent, newProcess);
             }

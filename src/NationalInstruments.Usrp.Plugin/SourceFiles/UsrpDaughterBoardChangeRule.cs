@@ -63,7 +63,7 @@ namespace NationalInstruments.Restricted.Usrp.SystemDesigner.SystemModel.Rules
 						IProcess daughterBoardSocket = CorrespondingDaughterBoardSocket(daughterBoardSlot);
 
 						XName compatibleDaughterBoardClip;
-						if ((ownerChange.Target as IProcess).TryGetValue(UsrpSymbols.CompatibleDaughterBoardClip, out compatibleDaughterBoardClip) && compatibleDaughterBoardClip != null)
+						if (process.TryGetValue(UsrpSymbols.CompatibleDaughterBoardClip, out compatibleDaughterBoardClip) && compatibleDaughterBoardClip != null)
 						{
 							var daughterBoardClip = systemDevice.Instantiate(compatibleDaughterBoardClip, daughterBoardSocket);
 							daughterBoardSocket.SetValue(FpgaResourceSymbols.ClipReference, daughterBoardClip);

@@ -45,7 +45,7 @@ namespace NationalInstruments.Usrp.SystemDiagram.Design
         if (ancestor is ITree || (ancestor != content && KindUtilities.IsKind<SlotKind>(ancestor)))
         { continue; }
 
-        var pathElement = SystemDocumentSctContentUtilities.GetPathElementWithIdentifier((ISystemModelContent)ancestor);
+        var pathElement = SystemDocumentSctContentUtilities.GetPathElementWithIdentifier(ancestor);
         pathElements.Push(pathElement);
       }
       var pathData = new PathData(pathElements, PathData.DefaultPathDataSeparator) { DisplayName = SystemDocumentSctContentUtilities.GetDisplayNameForPath(content) };
