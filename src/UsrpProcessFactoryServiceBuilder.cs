@@ -23,7 +23,7 @@ namespace NationalInstruments.Restricted.Usrp.SystemModel
 	/// The process factory service builder for the Usrp system model.
 	/// </summary>
 	[PartCreationPolicy(CreationPolicy.Shared)]
-	[ProcessServiceBuilder("http://www.ni.com/SystemDesigner/Usrp/SystemModel")]
+	[ProcessServiceBuilder(UsrpSystemModelNamespaceSchema.XmlNamespaceName)]
 	internal class UsrpProcessFactoryServiceBuilder : IProcessServiceBuilder
 	{
 		static IEnumerable<KindInfo> GetUsrpAdoptableKinds(IProcessServiceBuilderHelper helper)

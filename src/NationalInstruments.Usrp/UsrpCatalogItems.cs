@@ -155,49 +155,49 @@ namespace NationalInstruments.Usrp.SystemModel
         // Catalog Name,                                Catalog Display Name                                                                                         , Catalog Alias                                     , DeviceIds
         private static readonly UsrpTargetInfo[] _fpgaUsrpRio40NameAliasValues = new[]
                                                                          {
-                                                                             new UsrpTargetInfo(Usrp2940RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2940DisplayName, Resources.LocalizedStrings.Usrp2940ShortName, new Collection<int>{30507, 30803}),
-                                                                             new UsrpTargetInfo(Usrp2942RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2942DisplayName, Resources.LocalizedStrings.Usrp2942ShortName, new Collection<int>{30508, 30804}),
-                                                                             new UsrpTargetInfo(Usrp2943RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2943DisplayName, Resources.LocalizedStrings.Usrp2943ShortName, new Collection<int> {30509, 30805}),
-                                                                             new UsrpTargetInfo(Usrp2950RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2950DisplayName, Resources.LocalizedStrings.Usrp2950ShortName, new Collection<int>{30511, 30807}),
-                                                                             new UsrpTargetInfo(Usrp2952RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2952DisplayName, Resources.LocalizedStrings.Usrp2952ShortName, new Collection<int> {30512, 30808}),
-                                                                             new UsrpTargetInfo(Usrp2953RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2953DisplayName, Resources.LocalizedStrings.Usrp2953ShortName, new Collection<int>{30513, 30809}),
+                                                                             new UsrpTargetInfo(Usrp2940RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2940DisplayName, Resources.LocalizedStrings.Usrp2940ShortName, new Collection<int> { Usrp2940RCatalogItem.LegacyProductId, Usrp2940RCatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2942RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2942DisplayName, Resources.LocalizedStrings.Usrp2942ShortName, new Collection<int> { Usrp2942RCatalogItem.LegacyProductId, Usrp2942RCatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2943RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2943DisplayName, Resources.LocalizedStrings.Usrp2943ShortName, new Collection<int> { Usrp2943RCatalogItem.LegacyProductId, Usrp2943RCatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2950RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2950DisplayName, Resources.LocalizedStrings.Usrp2950ShortName, new Collection<int> { Usrp2950RCatalogItem.LegacyProductId, Usrp2950RCatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2952RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2952DisplayName, Resources.LocalizedStrings.Usrp2952ShortName, new Collection<int> { Usrp2952RCatalogItem.LegacyProductId, Usrp2952RCatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2953RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2953DisplayName, Resources.LocalizedStrings.Usrp2953ShortName, new Collection<int> { Usrp2953RCatalogItem.LegacyProductId, Usrp2953RCatalogItem.ProductId }),
                                                                          };
 
         private static readonly UsrpTargetInfo[] _fpgaUsrpRio80NameAliasValues = new[]
                                                                          {
-                                                                             new UsrpTargetInfo(Usrp2945CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2945Clock200DisplayName, Resources.LocalizedStrings.Usrp2945Clock200ShortName, 30959),
-                                                                             new UsrpTargetInfo(Usrp2955CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2955Clock200DisplayName, Resources.LocalizedStrings.Usrp2955Clock200ShortName, 30960),
+                                                                             new UsrpTargetInfo(Usrp2945CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2945Clock200DisplayName, Resources.LocalizedStrings.Usrp2945Clock200ShortName, Usrp2945CatalogItem.ProductId),
+                                                                             new UsrpTargetInfo(Usrp2955CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2955Clock200DisplayName, Resources.LocalizedStrings.Usrp2955Clock200ShortName, Usrp2955CatalogItem.ProductId),
                                                                          };
 
         private static readonly UsrpTargetInfo[] _fpgaUsrpRio100NameAliasValues = new[]
                                                                          {
-                                                                             new UsrpTargetInfo(UsrpPrototypeCatalogItem.Name.LocalName, Resources.LocalizedStrings.UsrpPrototypeClock200DisplayName, Resources.LocalizedStrings.UsrpPrototypeClock200ShortName, 31039)
+                                                                             new UsrpTargetInfo(UsrpPrototypeCatalogItem.Name.LocalName, Resources.LocalizedStrings.UsrpPrototypeClock200DisplayName, Resources.LocalizedStrings.UsrpPrototypeClock200ShortName, UsrpPrototypeCatalogItem.ProductId)
                                                                          };
 
         private static readonly UsrpTargetInfo[] _fpgaUsrpRio120NameAliasValues = new[]
                                                                          {
-                                                                             new UsrpTargetInfo(Usrp2940R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2940Clock200DisplayName, Resources.LocalizedStrings.Usrp2940Clock200ShortName, new Collection<int>{30715, 30811}),
-                                                                             new UsrpTargetInfo(Usrp2942R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2942Clock200DisplayName, Resources.LocalizedStrings.Usrp2942Clock200ShortName, new Collection<int>{30716, 30812}),
-                                                                             new UsrpTargetInfo(Usrp2943R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2943Clock200DisplayName, Resources.LocalizedStrings.Usrp2943Clock200ShortName, new Collection<int>{30717, 30813}),
-                                                                             new UsrpTargetInfo(Usrp2950R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2950Clock200DisplayName, Resources.LocalizedStrings.Usrp2950Clock200ShortName, new Collection<int>{30718, 30814}),
-                                                                             new UsrpTargetInfo(Usrp2952R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2952Clock200DisplayName, Resources.LocalizedStrings.Usrp2952Clock200ShortName, new Collection<int>{30719, 30815}),
-                                                                             new UsrpTargetInfo(Usrp2953R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2953Clock200DisplayName, Resources.LocalizedStrings.Usrp2953Clock200ShortName, new Collection<int>{30720, 30816}),
+                                                                             new UsrpTargetInfo(Usrp2940R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2940Clock200DisplayName, Resources.LocalizedStrings.Usrp2940Clock200ShortName, new Collection<int> { Usrp2940R120CatalogItem.LegacyProductId, Usrp2940R120CatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2942R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2942Clock200DisplayName, Resources.LocalizedStrings.Usrp2942Clock200ShortName, new Collection<int> { Usrp2942R120CatalogItem.LegacyProductId, Usrp2942R120CatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2943R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2943Clock200DisplayName, Resources.LocalizedStrings.Usrp2943Clock200ShortName, new Collection<int> { Usrp2943R120CatalogItem.LegacyProductId, Usrp2943R120CatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2950R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2950Clock200DisplayName, Resources.LocalizedStrings.Usrp2950Clock200ShortName, new Collection<int> { Usrp2950R120CatalogItem.LegacyProductId, Usrp2950R120CatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2952R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2952Clock200DisplayName, Resources.LocalizedStrings.Usrp2952Clock200ShortName, new Collection<int> { Usrp2952R120CatalogItem.LegacyProductId, Usrp2952R120CatalogItem.ProductId }),
+                                                                             new UsrpTargetInfo(Usrp2953R120CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2953Clock200DisplayName, Resources.LocalizedStrings.Usrp2953Clock200ShortName, new Collection<int> { Usrp2953R120CatalogItem.LegacyProductId, Usrp2953R120CatalogItem.ProductId }),
                                                                          };
 
         private static readonly UsrpTargetInfo[] _fpgaUsrpRio160NameAliasValues = new[]
                                                                          {
-                                                                             new UsrpTargetInfo(Usrp2944RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2944Clock200DisplayName, Resources.LocalizedStrings.Usrp2944Clock200ShortName, 30806),
-                                                                             new UsrpTargetInfo(Usrp2954RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2954Clock200DisplayName, Resources.LocalizedStrings.Usrp2954Clock200ShortName, 30810),
+                                                                             new UsrpTargetInfo(Usrp2944RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2944Clock200DisplayName, Resources.LocalizedStrings.Usrp2944Clock200ShortName, Usrp2944RCatalogItem.ProductId),
+                                                                             new UsrpTargetInfo(Usrp2954RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2954Clock200DisplayName, Resources.LocalizedStrings.Usrp2954Clock200ShortName, Usrp2954RCatalogItem.ProductId),
                                                                          };
 
         private static readonly UsrpTargetInfo[] _realTimefpgaUsrpRio160NameAliasValues = new[]
                                                                          {
-                                                                             new UsrpTargetInfo(Usrp2974CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2974Clock200DisplayName, Resources.LocalizedStrings.Usrp2974Clock200ShortName, 31131),
+                                                                             new UsrpTargetInfo(Usrp2974CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2974Clock200DisplayName, Resources.LocalizedStrings.Usrp2974Clock200ShortName, Usrp2974CatalogItem.ProductId),
                                                                          };
 
         private static readonly UsrpTargetInfo[] _fpgaUsrpX400NameAliasValues = new[]
                                                                          {
-                                                                             new UsrpTargetInfo(UsrpX410CatalogItem.Name.LocalName, Resources.LocalizedStrings.UsrpX410DisplayName, Resources.LocalizedStrings.UsrpX410ShortName, 39321),
+                                                                             new UsrpTargetInfo(UsrpX410CatalogItem.Name.LocalName, Resources.LocalizedStrings.UsrpX410DisplayName, Resources.LocalizedStrings.UsrpX410ShortName, UsrpX410CatalogItem.ProductId),
                                                                          };
     }
 
@@ -253,7 +253,7 @@ namespace NationalInstruments.Usrp.SystemModel
         /// <value>The product identifiers.</value>
         public IEnumerable<HardwareIdentifier> ProductIdentifiers
         {
-            get { return _deviceIds.Select(i => new HardwareIdentifier(1, 4243, i)); }
+            get { return _deviceIds.Select(i => new HardwareIdentifier(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, i)); }
         }
 
         private readonly Collection<int> _deviceIds;

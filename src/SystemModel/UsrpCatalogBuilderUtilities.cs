@@ -42,7 +42,7 @@ namespace NationalInstruments.Usrp.SystemModel
         /// <returns>The requested XName.</returns>
         public static XName GetUsrpCatalogXName(string name)
         {
-            return XName.Get(name, "http://www.ni.com/SystemDesigner/Usrp/SystemModel");
+            return XName.Get(name, UsrpSystemModelNamespaceSchema.XmlNamespaceName);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace NationalInstruments.Usrp.SystemModel
             {
                 { "MXI", new Collection<string> { CopperG1X4ConnectorCatalogItem.Name.ToString() } }
             };
-            BuildFpgaExternalDevice(localName, "USRP", modelName, UsrpRio120DeviceXmlFilename, portCfgs, builder);
+            BuildFpgaExternalDevice(localName, UsrpCatalogConstants.UsrpAliasName, modelName, UsrpRio120DeviceXmlFilename, portCfgs, builder);
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace NationalInstruments.Usrp.SystemModel
             {
                 { "MXI", new Collection<string> { CopperG1X4ConnectorCatalogItem.Name.ToString() } }
             };
-            BuildFpgaExternalDevice(localName, "USRP", modelName, UsrpRio200DeviceXmlFilename, portCfgs, builder);
+            BuildFpgaExternalDevice(localName, UsrpCatalogConstants.UsrpAliasName, modelName, UsrpRio200DeviceXmlFilename, portCfgs, builder);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace NationalInstruments.Usrp.SystemModel
             };
             BuildFpgaExternalDevice(
                 localName,
-                "USRP",
+                UsrpCatalogConstants.UsrpAliasName,
                 modelName,
                 UsrpRio200TwinRxDeviceXmlFilename,
                 portCfgs,
@@ -110,7 +110,7 @@ namespace NationalInstruments.Usrp.SystemModel
                 { "USB", new Collection<string> { NationalInstruments.SystemModel.UsbConnectorCatalogItem.DisplayName } },
                 { "ETH", new Collection<string> { null, null } }
             };
-            BuildRealTimeFpgaDevice(localName, "USRP", modelName, UsrpRioRealTime200DeviceXmlFilename, processName, MockUsrpRioRtFpgaExternalDeviceKind.Name, MockUsrpRioRtFpgaTargetKind.Name, builder.GetKind<MockUsrpRioRtControllerKind>(), portCfgs, builder);
+            BuildRealTimeFpgaDevice(localName, UsrpCatalogConstants.UsrpAliasName, modelName, UsrpRioRealTime200DeviceXmlFilename, processName, MockUsrpRioRtFpgaExternalDeviceKind.Name, MockUsrpRioRtFpgaTargetKind.Name, builder.GetKind<MockUsrpRioRtControllerKind>(), portCfgs, builder);
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace NationalInstruments.Usrp.SystemModel
                 { "ETH", new Collection<string> { null, null } },
                 { "MXI", new Collection<string> { CopperG1X4ConnectorCatalogItem.Name.ToString() } }
             };
-            BuildRealTimeFpgaDevice(localName, "USRP", modelName, UsrpRio200DeviceXmlFilename, processName, UsrpRioRealTimeFpgaExternalDeviceKind.Name, UsrpRioRealTimeFpgaTargetKind.Name, builder.GetKind<UsrpRioRealTimeControllerKind>(), portCfgs, builder);
+            BuildRealTimeFpgaDevice(localName, UsrpCatalogConstants.UsrpAliasName, modelName, UsrpRio200DeviceXmlFilename, processName, UsrpRioRealTimeFpgaExternalDeviceKind.Name, UsrpRioRealTimeFpgaTargetKind.Name, builder.GetKind<UsrpRioRealTimeControllerKind>(), portCfgs, builder);
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace NationalInstruments.Usrp.SystemModel
             {
                 { "MXI", new Collection<string> { CopperG1X4ConnectorCatalogItem.Name.ToString() } }
             };
-            BuildUsrpX400FpgaDevice(localName, "USRP", modelName, UsrpRioX410DeviceXmlFilename, portCfgs, builder);
+            BuildUsrpX400FpgaDevice(localName, UsrpCatalogConstants.UsrpAliasName, modelName, UsrpRioX410DeviceXmlFilename, portCfgs, builder);
         }
 
         /// <summary>

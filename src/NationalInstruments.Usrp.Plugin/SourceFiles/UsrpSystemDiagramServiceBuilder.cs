@@ -10,6 +10,7 @@ using NationalInstruments.SystemDesigner.SourceModel;
 using NationalInstruments.SystemDiagram.Design;
 using NationalInstruments.SystemDiagram.SourceModel;
 using NationalInstruments.Usrp.SystemDesigner.SystemManagement;
+using NationalInstruments.Usrp.SystemDiagram;
 using NationalInstruments.Usrp.SystemDiagram.Design;
 using NationalInstruments.Usrp.SystemModel;
 
@@ -56,13 +57,13 @@ namespace NationalInstruments.Restricted.Usrp.SystemDesigner.SystemDiagram.Docum
 			//To support document menus and in the tabview service
 			helper.RegisterService<ISystemDocumentIconService, UsrpRioRealTimeFpgaTargetKind>(
 				new UsrpIconService(
-					"pack://application:,,,/NationalInstruments.Usrp.Plugin;component/SystemDesigner/SystemDiagram/Palette/Images/PartsView_FPGA_24x24.xml"));
+					UsrpSystemDiagramDisplayConstants.UsrpFpgaTargetPartsViewIcon));
 			helper.RegisterService<ISystemDocumentIconService, UsrpRioRealTimeControllerKind>(
 				new UsrpIconService(
-					"pack://application:,,,/NationalInstruments.Usrp.Plugin;component/SystemDesigner/SystemDiagram/Palette/Images/PartsView_RTController_24x24.xml"));
+					UsrpSystemDiagramDisplayConstants.UsrpRtControllerPartsViewIcon));
 			helper.RegisterService<ISystemDocumentIconService, UsrpX400FpgaTargetKind>(
 				new UsrpIconService(
-					"pack://application:,,,/NationalInstruments.Usrp.Plugin;component/SystemDesigner/SystemDiagram/Palette/Images/PartsView_FPGA_24x24.xml"));
+					UsrpSystemDiagramDisplayConstants.UsrpFpgaTargetPartsViewIcon));
 
 			helper.RegisterService<ISystemDocumentSctContentService, UsrpRioRealTimeFpgaTargetKind>(
 				UsrpRealTimeHardwareSctContentService.Create(helper.GetKind<UsrpRioRealTimeFpgaTargetKind>()));

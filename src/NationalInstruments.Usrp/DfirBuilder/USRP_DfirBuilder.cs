@@ -143,11 +143,11 @@ end PkgLvFpgaConst;
             {
                 /* A Bank 0 is required for dram over all RIO devices */
                 /* Bank 0 DRAM specific constraints - Called Before the MGT Port Mapping constraints */
-                string drambank0XdcSourcePath = LongPath.Combine(UsrpResourceUtilities.GetTargetResourceFilePath(editor.TargetInfo.TargetClass), "DRAMFiles", "UsrpRioDram.xdc");
+                string drambank0XdcSourcePath = LongPath.Combine(UsrpResourceUtilities.GetTargetResourceFilePath(editor.TargetInfo.TargetClass), UsrpResourceUtilities.DramFilesRelativePath, "UsrpRioDram.xdc");
                 editor.AddClientConstraint(LongPathFile.ReadAllText(drambank0XdcSourcePath));
 
                 /* Bank 0 DRAM specific EDIF netlist - Called once per bank to be instantiated */
-                string dramCtrlBank0EdifNetlist = LongPath.Combine(UsrpResourceUtilities.GetTargetResourceFilePath(editor.TargetInfo.TargetClass), "DRAMFiles", "DramBank0.edf");
+                string dramCtrlBank0EdifNetlist = LongPath.Combine(UsrpResourceUtilities.GetTargetResourceFilePath(editor.TargetInfo.TargetClass), UsrpResourceUtilities.DramFilesRelativePath, "DramBank0.edf");
                 editor.AddClientFileDependency(dramCtrlBank0EdifNetlist);
             }
         }

@@ -14,7 +14,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2945CatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 0x1093, Usrp2945CatalogItem.ProductId)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2945CatalogItem.ProductId)]
     [WithPaletteDisplayInfoMetadata(typeof(Usrp2945CatalogItem), "Usrp2945Clock200DisplayName",
         ShortNameResourceKey = "Usrp2945Clock200ShortName",
         PaletteIconPath = "pack://application:,,,/NationalInstruments.Usrp.Plugin;component/SystemDesigner/SystemDiagram/Palette/Images/Palette_USRPRIO40x40.xml",

@@ -14,7 +14,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2952R120CatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 0x1093, Usrp2952R120CatalogItem.ProductId)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2952R120CatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2952R120", "Model")]
     public class Usrp2952R120CatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

@@ -14,7 +14,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2953R120CatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 0x1093, Usrp2953R120CatalogItem.ProductId)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2953R120CatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2953R120", "Model")]
     public class Usrp2953R120CatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

@@ -14,7 +14,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2954RCatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 0x1093, Usrp2954RCatalogItem.ProductId)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2954RCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2954R", "Model")]
     public class Usrp2954RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

@@ -15,7 +15,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2955CatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 0x1093, Usrp2955CatalogItem.ProductId)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2955CatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2955", "Model")]
     [WithPaletteDisplayInfoMetadata(typeof(Usrp2955CatalogItem), "Usrp2955Clock200DisplayName",
         ShortNameResourceKey = "Usrp2955Clock200ShortName",

@@ -15,7 +15,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2974CatalogItem))]
     [WithInternalsMetadata(typeof(UsrpRioRealTimeControllerKind))]
-    [WithHardwareIdentifierMetadata("National Instruments", "NI USRP-2974", 6, 0x1093, Usrp2974CatalogItem.ProductId)]
+    [WithHardwareIdentifierMetadata("National Instruments", "NI USRP-2974", 6, UsrpCatalogConstants.VendorId, Usrp2974CatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2974", "Model")]
     [WithPaletteDisplayInfoMetadata(typeof(Usrp2974CatalogItem), "Usrp2974Clock200DisplayName",
         ShortNameResourceKey = "Usrp2974Clock200ShortName",

@@ -15,7 +15,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// Export of the <see cref="ICatalogItemExport"/> interface to add a USRP-Prototype to the palette.
     /// </summary>
     [ExportItemToCatalog(typeof(UsrpPrototypeCatalogItem))]
-    [WithHardwareIdentifierMetadata("National Instruments", "USRP-Prototype", 6, 0x1093, UsrpPrototypeCatalogItem.ProductId)]
+    [WithHardwareIdentifierMetadata("National Instruments", "USRP-Prototype", 6, UsrpCatalogConstants.VendorId, UsrpPrototypeCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-Prototype", "Model")]
     [WithPaletteDisplayInfoMetadata(typeof(UsrpPrototypeCatalogItem), "UsrpPrototypeClock200DisplayName",
         ShortNameResourceKey = "UsrpPrototypeClock200ShortName",

@@ -14,7 +14,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(UsrpX410CatalogItem))]
     [WithInternalsMetadata(typeof(UsrpX400FpgaTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 0x1093, UsrpX410CatalogItem.ProductId)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, UsrpX410CatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-X410", "Model")]
     [WithPaletteDisplayInfoMetadata(typeof(UsrpX410CatalogItem), "UsrpX410DisplayName",
         ShortNameResourceKey = "UsrpX410ShortName",

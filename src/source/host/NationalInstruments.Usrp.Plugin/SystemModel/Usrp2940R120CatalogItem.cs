@@ -11,7 +11,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2940R120CatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30811)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2940R120CatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2940R120", "Model")]
     public class Usrp2940R120CatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

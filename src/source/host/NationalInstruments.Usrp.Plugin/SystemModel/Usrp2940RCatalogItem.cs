@@ -12,7 +12,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2940RCatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30803)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2940RCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2940R", "Model")]
     public class Usrp2940RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

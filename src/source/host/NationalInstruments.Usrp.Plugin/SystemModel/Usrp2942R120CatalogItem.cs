@@ -11,7 +11,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2942R120CatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30812)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2942R120CatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2942R120", "Model")]
     public class Usrp2942R120CatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

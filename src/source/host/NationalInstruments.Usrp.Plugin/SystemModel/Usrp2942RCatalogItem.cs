@@ -12,7 +12,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2942RCatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30804)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2942RCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2942R", "Model")]
     public class Usrp2942RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

@@ -11,7 +11,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2943R120CatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30813)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2943R120CatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2943R120", "Model")]
     public class Usrp2943R120CatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

@@ -11,7 +11,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2943RCatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30805)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2943RCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2943R", "Model")]
     public class Usrp2943RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

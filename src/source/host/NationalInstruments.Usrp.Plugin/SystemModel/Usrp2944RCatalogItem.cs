@@ -11,7 +11,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2944RCatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30806)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2944RCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2944R", "Model")]
     public class Usrp2944RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

@@ -11,7 +11,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2950RCatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30807)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2950RCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2950R", "Model")]
     public class Usrp2950RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

@@ -11,7 +11,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2952RCatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30808)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2952RCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2952R", "Model")]
     public class Usrp2952RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {

@@ -11,7 +11,7 @@ namespace NationalInstruments.Usrp.SystemModel
     /// </summary>
     [ExportItemToCatalog(typeof(Usrp2953RCatalogItem))]
     [WithInternalsMetadata(typeof(FpgaExternalDeviceTargetKind))]
-    [WithHardwareIdentifierMetadata(1, 4243, 30809)]
+    [WithHardwareIdentifierMetadata(UsrpCatalogConstants.RioUsrpBusType, UsrpCatalogConstants.VendorId, Usrp2953RCatalogItem.ProductId)]
     [WithContextHelpMetadata("USRP-2953R", "Model")]
     public class Usrp2953RCatalogItem : ICatalogItemExport<FpgaExternalDeviceKind>
     {
