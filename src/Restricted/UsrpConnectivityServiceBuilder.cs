@@ -5,7 +5,7 @@ using System.ComponentModel.Composition;
 namespace NationalInstruments.Restricted.Usrp.SystemModel
 {
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(UsrpSystemModelConstants.ModelNamespaceUri)]
+    [ProcessServiceBuilder(UsrpSystemModelNamespaceSchema.XmlNamespaceName)]
     class UsrpConnectivityServiceBuilder : IProcessServiceBuilder
     {
         public void Build(IProcessServiceBuilderHelper helper)

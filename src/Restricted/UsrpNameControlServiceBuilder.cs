@@ -11,7 +11,7 @@ using NationalInstruments.Usrp.SystemDesigner.SystemModel;
 namespace NationalInstruments.Restricted.Usrp.SystemModel
 {
     [PartCreationPolicy(CreationPolicy.Shared)]
-    [ProcessServiceBuilder(UsrpSystemModelConstants.ModelNamespaceUri)]
+    [ProcessServiceBuilder(UsrpSystemModelNamespaceSchema.XmlNamespaceName)]
     public class UsrpNameControlServiceBuilder : IProcessServiceBuilder
     {
         public void Build(IProcessServiceBuilderHelper helper)

@@ -8,7 +8,7 @@ namespace NationalInstruments.Restricted.Usrp.SystemDesigner.SystemDiagram.Compi
 	/// A process service builder specific to the Usrp palette that registers custom services.
 	/// </summary>
 	[PartCreationPolicy(CreationPolicy.Shared)]
-	[ProcessServiceBuilderAttribute(UsrpKindServiceSchema.UsrpKindServiceSchemaNamespace)]
+	[ProcessServiceBuilderAttribute(UsrpSystemModelNamespaceSchema.XmlNamespaceName)]
 	internal class UsrpSemanticAnalysisServiceBuilder : IProcessServiceBuilder
 	{
 		/// <inheritdoc />

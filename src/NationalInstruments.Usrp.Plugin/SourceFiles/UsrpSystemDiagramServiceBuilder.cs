@@ -20,7 +20,7 @@ namespace NationalInstruments.Restricted.Usrp.SystemDesigner.SystemDiagram.Docum
 	/// A process service builder specific to the Usrp palette that registers custom services.
 	/// </summary>
 	[PartCreationPolicy(CreationPolicy.Shared)]
-	[ProcessServiceBuilderAttribute(UsrpKindServiceSchema.UsrpKindServiceSchemaNamespace)]
+	[ProcessServiceBuilderAttribute(UsrpSystemModelNamespaceSchema.XmlNamespaceName)]
 	internal class UsrpSystemDiagramServiceBuilder : IProcessServiceBuilder
 	{
 		/// <inheritDoc />
