@@ -79,7 +79,7 @@ namespace NationalInstruments.Usrp.SystemModel
         /// <value>The usrp FPGA on RT 160 MHz rio name alias values.</value>
         public static IEnumerable<UsrpTargetInfo> RealTimeFpgaUsrpRio160NameAliasValues
         {
-            get { return _realTimefpgaUsrpRio160NameAliasValues; }
+            get { return _realTimeFpgaUsrpRio160NameAliasValues; }
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace NationalInstruments.Usrp.SystemModel
                                                                              new UsrpTargetInfo(Usrp2954RCatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2954Clock200DisplayName, Resources.LocalizedStrings.Usrp2954Clock200ShortName, Usrp2954RCatalogItem.ProductId),
                                                                          };
 
-        private static readonly UsrpTargetInfo[] _realTimefpgaUsrpRio160NameAliasValues = new[]
+        private static readonly UsrpTargetInfo[] _realTimeFpgaUsrpRio160NameAliasValues = new[]
                                                                          {
                                                                              new UsrpTargetInfo(Usrp2974CatalogItem.Name.LocalName, Resources.LocalizedStrings.Usrp2974Clock200DisplayName, Resources.LocalizedStrings.Usrp2974Clock200ShortName, Usrp2974CatalogItem.ProductId),
                                                                          };
