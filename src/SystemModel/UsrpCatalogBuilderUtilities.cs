@@ -171,7 +171,7 @@ namespace NationalInstruments.Usrp.SystemModel
         {
             var fpgaHighLevelHelper = builder.GetHighLevelHelper<IFpgaHighLevelHelper>();
             string targetResourceName = "NationalInstruments.Usrp.TargetResources." + VivadoToolchainServiceProvider.Service.ManifestResourceVivadoFolderName + "." + filename;
-            Stream s = typeof(UsrpEditCompilationResultsKind).Assembly.GetManifestResourceStream(targetResourceName);
+            using Stream s = typeof(UsrpEditCompilationResultsKind).Assembly.GetManifestResourceStream(targetResourceName);
             if (s != null)
             {
                 XmlDocument xmlDoc = new XmlDocument();
@@ -235,7 +235,7 @@ namespace NationalInstruments.Usrp.SystemModel
             var fpgaHighLevelHelper = builder.GetHighLevelHelper<IFpgaHighLevelHelper>();
 
             string targetResourceName = "NationalInstruments.Usrp.TargetResources." + VivadoToolchainServiceProvider.Service.ManifestResourceVivadoFolderName + "." + filename;
-            Stream s = typeof(UsrpEditCompilationResultsKind).Assembly.GetManifestResourceStream(targetResourceName);
+            using Stream s = typeof(UsrpEditCompilationResultsKind).Assembly.GetManifestResourceStream(targetResourceName);
             if (s != null)
             {
                 XmlDocument xmlDoc = new XmlDocument();
@@ -434,7 +434,7 @@ namespace NationalInstruments.Usrp.SystemModel
             var fpgaHighLevelHelper = builder.GetHighLevelHelper<IFpgaHighLevelHelper>();
             string targetResourceName = "NationalInstruments.Usrp.TargetResources." + VivadoToolchainServiceProvider.Service.ManifestResourceVivadoFolderName + "." + filename;
 
-            Stream s = typeof(UsrpEditCompilationResultsKind).Assembly.GetManifestResourceStream(targetResourceName);
+            using Stream s = typeof(UsrpEditCompilationResultsKind).Assembly.GetManifestResourceStream(targetResourceName);
             if (s != null)
             {
                 XmlDocument xmlDoc = new XmlDocument();
