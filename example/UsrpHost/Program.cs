@@ -27,7 +27,10 @@ var arguments = new Queue<string>(args);
 while (arguments.Count > 0 && arguments.Peek() == "--enable")
 {
     arguments.Dequeue();
-    toggles.Add(arguments.Dequeue());
+    if (arguments.TryDequeue(out var toggle))
+    {
+        toggles.Add(toggle);
+    }
 }
 if (arguments.Count == 0)
 {

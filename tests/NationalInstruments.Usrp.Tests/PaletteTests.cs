@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace NationalInstruments.Usrp.Tests
@@ -31,6 +32,14 @@ namespace NationalInstruments.Usrp.Tests
             var toggles = host.FeatureToggles().Select(t => (t.Category, t.Description, t.Name)).ToList();
             Assert.Contains(("USRP", "Enable X410 Catalog Item", Plugin.X410Toggle), toggles);
             Assert.Contains(("USRP", "Enable TwinRx Catalog Item", Plugin.TwinRxToggle), toggles);
+        }
+
+        [Fact]
+        public void TheExampleHostPrintsItsUsageWhenEnableHasNoToggle()
+        {
+            var entryPoint = Assembly.Load("UsrpHost").EntryPoint;
+
+            Assert.Equal(2, entryPoint.Invoke(null, new object[] { new[] { "--enable" } }));
         }
     }
 }
